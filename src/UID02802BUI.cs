@@ -75,9 +75,9 @@ ZZCOLUMN = ZZCOLUMN + ";" + "VQTDTLM.VQT_DT_RMKS";
                     _XEventArgs.Data["LOOKUP_DATA"] = _UID02802BV.ZZLookup;
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "VQT_DT";
                     _UID02802BV.ZZPanels["UID02802B", "lookup"] = _UID02802BV.ZZLookup;
-                     // Here the panel column is set to the lookup text, not to "VQT_DT", so a
-                     // later ACTIVETAB restores ZZWebOption from that text.
-                     _UID02802BV.ZZPanels["UID02802B", "column"] = _UID02802BV.ZZLookup;
+                     // The panel column is set to "VQT_DT", the column searched, so a later
+                     // ACTIVETAB restores ZZWebOption to that column.
+                     _UID02802BV.ZZPanels["UID02802B", "column"] = "VQT_DT";
                 }
             }
             else if (cDefined_Code == "PICKUP")
