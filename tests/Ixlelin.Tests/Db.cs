@@ -24,6 +24,11 @@ INSERT INTO VQTHDTM (VQT_NO, VEN_CODE, CCY_CODE) VALUES ('Q0001', 'V1', 'USD'), 
 INSERT INTO UOMTBLM (UOM_CODE) VALUES ('PCS'), ('BOX');
 INSERT INTO PARTBLM (ITEM_NO, ITEM_NAME01, ITEM_NAME02, UOM_CODE) VALUES ('I1', 'Bolt', 'M6 bolt', 'PCS'), ('I2', 'Nut', 'M6 nut', 'PCS');";
 
+        public const string Lines = @"
+INSERT INTO VQTDTLM (VQT_DT, VQT_NO, SERIAL_NO, ITEM_NO, UOM_CODE, VEN_ITEM_NO, VQT_QTY, VQT_UNIT_PRICE) VALUES
+    ('Q00010001', 'Q0001', 1, 'I1', 'PCS', 'AX-1', 5, 2.5), ('Q00010002', 'Q0001', 2, 'I2', 'PCS', 'BX-2', 7, 1),
+    ('Q00010003', 'Q0001', 3, 'I1', 'PCS', 'CX-3', 9, 3), ('Q00020001', 'Q0002', 1, 'I2', 'PCS', 'DX-9', 1, 1);";
+
         static Db()
         {
             // Under Mono the test host's domain has no entry assembly, so its config system finds

@@ -11,10 +11,6 @@ namespace Ixlelin.Tests
     /// <summary>The model's jobs, joined as UID02802BUI.Process joins them.</summary>
     public class ModelTests
     {
-        private const string Lines = @"
-INSERT INTO VQTDTLM (VQT_DT, VQT_NO, SERIAL_NO, ITEM_NO, UOM_CODE, VEN_ITEM_NO, VQT_QTY, VQT_UNIT_PRICE) VALUES
-    ('Q00010001', 'Q0001', 1, 'I1', 'PCS', 'AX-1', 5, 2.5), ('Q00010002', 'Q0001', 2, 'I2', 'PCS', 'BX-2', 7, 1),
-    ('Q00010003', 'Q0001', 3, 'I1', 'PCS', 'CX-3', 9, 3), ('Q00020001', 'Q0002', 1, 'I2', 'PCS', 'AX-9', 1, 1);";
         /// <summary>One request's work: a Writeable context, the model initialised, the job, Commit, Close.</summary>
         private static T Run<T>(System.Func<UID02802BM, T> job, string logon = "U1")
         {
@@ -111,7 +107,7 @@ INSERT INTO VQTDTLM (VQT_DT, VQT_NO, SERIAL_NO, ITEM_NO, UOM_CODE, VEN_ITEM_NO, 
         [Fact]
         public void UpdateChangesALineWithinTheDataPermission()
         {
-            Db.Fresh(Db.Site + Lines + @"UPDATE VQTDTLM SET ZSECURITY_CODE1 = 'HK', ZSECURITY_RIGHT = 20 WHERE VQT_DT = 'Q00010001';
+            Db.Fresh(Db.Site + Db.Lines + @"UPDATE VQTDTLM SET ZSECURITY_CODE1 = 'HK', ZSECURITY_RIGHT = 20 WHERE VQT_DT = 'Q00010001';
 UPDATE VQTDTLM SET ZSECURITY_CODE1 = 'HK', ZSECURITY_RIGHT = 60 WHERE VQT_DT = 'Q00010002';
 INSERT INTO ZZDATAPERM (TABLE_NAME, LOGON_ID, SECURITY_CODE1, SECURITY_RIGHT) VALUES ('VQTDTLM', 'U1', 'HK', 50);");
             UID02802BE objLine = Key(Line("I2", 4, 3), "Q00010001");
@@ -130,7 +126,7 @@ INSERT INTO ZZDATAPERM (TABLE_NAME, LOGON_ID, SECURITY_CODE1, SECURITY_RIGHT) VA
         [Fact]
         public void DeleteRemovesTheLine()
         {
-            Db.Fresh(Db.Site + Lines);
+            Db.Fresh(Db.Site + Db.Lines);
             Assert.Equal("", Codes(Run(m => m.Delete(Key(Line(), "Q00010002")))));
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM VQTDTLM WHERE VQT_DT = 'Q00010002'"));
             Assert.Equal("VQT_DT:DataNotFd", Codes(Run(m => m.Delete(Key(Line(), "Q00010002")))));
@@ -140,7 +136,7 @@ INSERT INTO ZZDATAPERM (TABLE_NAME, LOGON_ID, SECURITY_CODE1, SECURITY_RIGHT) VA
         [Fact]
         public void RetrievesMoveWithinTheQuotation()
         {
-            Db.Fresh(Db.Site + Lines);
+            Db.Fresh(Db.Site + Db.Lines);
             Assert.Equal("Q00010001", Retrieve("FIRST").VQT_DT);
             Assert.Equal("Q00010003", Retrieve("LAST").VQT_DT);
             Assert.Equal("Q00010003", Retrieve("NEXT", "Q00010002").VQT_DT);
@@ -164,12 +160,12 @@ INSERT INTO ZZDATAPERM (TABLE_NAME, LOGON_ID, SECURITY_CODE1, SECURITY_RIGHT) VA
         [Fact]
         public void LookupSearchesOneColumnOrAList()
         {
-            Db.Fresh(Db.Site + Lines);
+            Db.Fresh(Db.Site + Db.Lines);
             Dictionary<string, string> objOne = new Dictionary<string, string> { { "LOOKUP_DATA", "X-3" }, { "LOOKUP_COLUMN_NAME", "VEN_ITEM_NO" } };
             Assert.Equal("Q00010003", Retrieve("LOOKUP", "", "U1", objOne).VQT_DT);
             Dictionary<string, string> objList = new Dictionary<string, string> { { "LOOKUP_DATA", "I2" }, { "LOOKUP_COLUMN_NAME", ";VQTDTLM.VQT_DT;VQTDTLM.ITEM_NO" } };
             Assert.Equal("Q00010002", Retrieve("LOOKUP", "", "U1", objList).VQT_DT);
-            objList["LOOKUP_DATA"] = "AX-9";
+            objList["LOOKUP_DATA"] = "DX-9";
             Assert.Equal("Unproven", Retrieve("LOOKUP", "", "U1", objList).DATA_STATUS_CODE);
         }
 
@@ -195,7 +191,7 @@ INSERT INTO ZZDATAPERM (TABLE_NAME, LOGON_ID, SECURITY_CODE1, SECURITY_RIGHT) VA
         [Fact]
         public void SearchFiltersCapsAndKeysTheRows()
         {
-            Db.Fresh(Db.Site + Lines);
+            Db.Fresh(Db.Site + Db.Lines);
             XEventArgs objArgs = new XEventArgs();
             objArgs.Top = 20;
             objArgs.Data["T1"] = "VQTDTLM.ITEM_NO;VQTDTLM.VEN_ITEM_NO";

@@ -8,10 +8,6 @@ namespace Ixlelin.Tests
     /// <summary>The screen's jobs, each a request to UID02802BUI as ASP.NET sends it.</summary>
     public class ScreenTests
     {
-        private const string Lines = @"
-INSERT INTO VQTDTLM (VQT_DT, VQT_NO, SERIAL_NO, ITEM_NO, UOM_CODE, VEN_ITEM_NO, VQT_QTY, VQT_UNIT_PRICE) VALUES
-    ('Q00010001', 'Q0001', 1, 'I1', 'PCS', 'AX-1', 5, 2.5), ('Q00010002', 'Q0001', 2, 'I2', 'PCS', 'BX-2', 7, 1),
-    ('Q00010003', 'Q0001', 3, 'I1', 'PCS', 'CX-3', 9, 3), ('Q00020001', 'Q0002', 1, 'I2', 'PCS', 'DX-9', 1, 1);";
 
         /// <summary>The value the page gives the field, or null when it has no such field.</summary>
         private static string Value(string page, string name)
@@ -30,7 +26,7 @@ INSERT INTO VQTDTLM (VQT_DT, VQT_NO, SERIAL_NO, ITEM_NO, UOM_CODE, VEN_ITEM_NO, 
         {
             string objMore = "";
             for (int i = 4; i <= 17; i++) objMore += ",('Q000100" + i.ToString("00") + "', 'Q0001', " + i + ", 'I2', 'PCS', '', 1, 1)";
-            Db.Fresh(Db.Site + Lines.TrimEnd(';', '\r', '\n') + objMore + ";");
+            Db.Fresh(Db.Site + Db.Lines.TrimEnd(';', '\r', '\n') + objMore + ";");
             string objPage = Db.Page();
             Assert.Contains("<th>Quantity *</th>", objPage);
             Assert.Contains("name=\"Btn_NEW\"", objPage);
@@ -48,7 +44,7 @@ INSERT INTO VQTDTLM (VQT_DT, VQT_NO, SERIAL_NO, ITEM_NO, UOM_CODE, VEN_ITEM_NO, 
         [Fact]
         public void MovesThroughTheLines()
         {
-            Db.Fresh(Db.Site + Lines);
+            Db.Fresh(Db.Site + Db.Lines);
             Assert.Equal("Q00010003", Value(Db.Page("ZZEventArgs", "RETRIEVE;LAST"), "Txt_VQTDTLM_VQT_DT"));
             Assert.Equal("Q00010002", Value(Db.Page("ZZEventArgs", "RETRIEVE;NEXT", "Txt_VQTDTLM_VQT_DT", "Q00010001"), "Txt_VQTDTLM_VQT_DT"));
             Assert.Contains("Line key: no next line DataEOF", Db.Page("ZZEventArgs", "RETRIEVE;NEXT", "Txt_VQTDTLM_VQT_DT", "Q00010003"));
@@ -58,7 +54,7 @@ INSERT INTO VQTDTLM (VQT_DT, VQT_NO, SERIAL_NO, ITEM_NO, UOM_CODE, VEN_ITEM_NO, 
         [Fact]
         public void AddsANewLine()
         {
-            Db.Fresh(Db.Site + Lines + "INSERT INTO ZZDEFAULT VALUES ('UID02802B', 'VQT_DT_RMKS', 'by mail');");
+            Db.Fresh(Db.Site + Db.Lines + "INSERT INTO ZZDEFAULT VALUES ('UID02802B', 'VQT_DT_RMKS', 'by mail');");
             string objNew = Db.Page("ZZEventArgs", "DEFAULT", "ZZEventStatus", "ADDNEW", "Txt_VQTDTLM_VQT_NO", "Q0001");
             Assert.Equal("ADDNEW", Value(objNew, "ZZVIEW_STATUS_CODE"));
             Assert.Contains("by mail</textarea>", objNew);
@@ -92,7 +88,7 @@ INSERT INTO VQTDTLM (VQT_DT, VQT_NO, SERIAL_NO, ITEM_NO, UOM_CODE, VEN_ITEM_NO, 
         [Fact]
         public void EditsSavesAndCancels()
         {
-            Db.Fresh(Db.Site + Lines);
+            Db.Fresh(Db.Site + Db.Lines);
             string objEdit = Db.Page("ZZEventArgs", "RETRIEVE;", "ZZEventStatus", "UPDATE", "Txt_VQTDTLM_VQT_DT", "Q00010002");
             Assert.Equal("UPDATE", Value(objEdit, "ZZVIEW_STATUS_CODE"));
             Assert.Matches("name=\"Txt_VQTDTLM_VQT_QTY\" id=\"Txt_VQTDTLM_VQT_QTY\" size", objEdit);
@@ -106,7 +102,7 @@ INSERT INTO VQTDTLM (VQT_DT, VQT_NO, SERIAL_NO, ITEM_NO, UOM_CODE, VEN_ITEM_NO, 
         [Fact]
         public void DeletesAndShowsTheNextLine()
         {
-            Db.Fresh(Db.Site + Lines);
+            Db.Fresh(Db.Site + Db.Lines);
             string objPage = Db.Page("ZZEventArgs", "DELETE", "Txt_VQTDTLM_VQT_DT", "Q00010001");
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM VQTDTLM WHERE VQT_DT = 'Q00010001'"));
             Assert.Equal("Q00010002", Value(objPage, "Txt_VQTDTLM_VQT_DT"));
@@ -116,7 +112,7 @@ INSERT INTO VQTDTLM (VQT_DT, VQT_NO, SERIAL_NO, ITEM_NO, UOM_CODE, VEN_ITEM_NO, 
         [Fact]
         public void LooksUpAnyColumnOrOneColumn()
         {
-            Db.Fresh(Db.Site + Lines);
+            Db.Fresh(Db.Site + Db.Lines);
             string objAny = Db.Page("ZZEventArgs", "RETRIEVE;LOOKUP", "Txt_Quick_Data", "BX");
             Assert.Equal("Q00010002", Value(objAny, "Txt_VQTDTLM_VQT_DT"));
             Assert.Equal(1, ListRows(objAny));
@@ -140,7 +136,7 @@ INSERT INTO VQTDTLM (VQT_DT, VQT_NO, SERIAL_NO, ITEM_NO, UOM_CODE, VEN_ITEM_NO, 
         [Fact]
         public void PicksALineFromTheList()
         {
-            Db.Fresh(Db.Site + Lines);
+            Db.Fresh(Db.Site + Db.Lines);
             string objKey = ZZGeneral.Base64Encoder("VQT_DT=Q00010003");
             string objPage = Db.Page("ZZEventArgs", "RETRIEVE;PICKUP", "ZZEventOpts", objKey);
             Assert.Equal("Q00010003", Value(objPage, "Txt_VQTDTLM_VQT_DT"));
@@ -150,7 +146,7 @@ INSERT INTO VQTDTLM (VQT_DT, VQT_NO, SERIAL_NO, ITEM_NO, UOM_CODE, VEN_ITEM_NO, 
         [Fact]
         public void RightsCustomFieldsAndDependsShapeTheForm()
         {
-            Db.Fresh(Db.Site + Lines + @"INSERT INTO ZZLIVE VALUES ('B2', 'U2', 'EN');
+            Db.Fresh(Db.Site + Db.Lines + @"INSERT INTO ZZLIVE VALUES ('B2', 'U2', 'EN');
 INSERT INTO ZZDOCSPERM VALUES ('UID02802B', 'U1', 'SECURITY_CODE');
 INSERT INTO ZZCDF (UID_CODE, CDF_CODE, CDF_TP_CODE, CDF_NAME01, CDF_LENGTH, STATUS_CODE, COLUMN_NULLABLE, ORDINAL) VALUES ('UID02802B', 'COLOR', 'C', 'Colour', 10, 'ADDNEW,UPDATE', 'NO', 130000);
 INSERT INTO ZZDEPEND VALUES ('UID02802B', 'Txt_VQTDTLM_VQT_QTY', 'HIDDEN');");
@@ -165,7 +161,7 @@ INSERT INTO ZZDEPEND VALUES ('UID02802B', 'Txt_VQTDTLM_VQT_QTY', 'HIDDEN');");
         [Fact]
         public void UserEventPassesTheLineThrough()
         {
-            Db.Fresh(Db.Site + Lines);
+            Db.Fresh(Db.Site + Db.Lines);
             string objPage = Db.Page("ZZEventArgs", "USERDEF;PRINT;A4", "Txt_VQTDTLM_VQT_DT", "Q00010002", "Txt_VQTDTLM_ITEM_NO", "I2");
             Assert.Equal("Q00010002", Value(objPage, "Txt_VQTDTLM_VQT_DT"));
             Assert.Equal("I2", Value(objPage, "Txt_VQTDTLM_ITEM_NO"));
