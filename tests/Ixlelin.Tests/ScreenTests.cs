@@ -140,7 +140,7 @@ namespace Ixlelin.Tests
             string objKey = ZZGeneral.Base64Encoder("VQT_DT=Q00010003");
             string objPage = Db.Page("ZZEventArgs", "RETRIEVE;PICKUP", "ZZEventOpts", objKey);
             Assert.Equal("Q00010003", Value(objPage, "Txt_VQTDTLM_VQT_DT"));
-            Assert.Contains("<tr class=\"Pointer\" style=\"font-weight:bold\" onclick=\"Post('RETRIEVE;PICKUP','','" + objKey + "')\">", objPage);
+            Assert.Contains("<tr class=\"Pointer\" onclick=\"Post('RETRIEVE;PICKUP','','" + objKey + "')\">", objPage);
         }
 
         [Fact]

@@ -100,7 +100,7 @@ namespace Ixlelin.Framework.UI
             {
                 Dictionary<string, object> objRow = _Wxf.Rows[r];
                 string objPK_DATA = objRow["PK_DATA"].ToString();
-                objTextWriter.Write("<tr" + (objPK_DATA == Pointer_Value ? " class=\"Pointer\" style=\"font-weight:bold\"" : "") + " onclick=\"Post('RETRIEVE;PICKUP','','" + AComponent.E(objPK_DATA) + "')\">");
+                objTextWriter.Write("<tr" + (objPK_DATA == Pointer_Value ? " class=\"Pointer\"" : "") + " onclick=\"Post('RETRIEVE;PICKUP','','" + AComponent.E(objPK_DATA) + "')\">");
                 foreach (AttributeMapping objMap in _Wxf.Columns)
                 {
                     objTextWriter.Write("<td>" + HttpUtility.HtmlEncode(Convert.ToString(objRow[objMap.Name], System.Globalization.CultureInfo.InvariantCulture)) + "</td>");

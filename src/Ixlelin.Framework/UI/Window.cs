@@ -15,6 +15,7 @@ namespace Ixlelin.Framework.UI
         private const string SCRIPT = "function Post(a,s,o){var f=document.forms[0];f.ZZEventArgs.value=a;f.ZZEventStatus.value=s;if(o!=null)f.ZZEventOpts.value=o;f.submit();}"
             + "function RefreshData(u,m,b){var v=document.forms[0].ZZVIEW_STATUS_CODE.value;if(v=='ADDNEW'||v=='UPDATE')Post('DEFAULT',v);}"
             + "function Page(n,p){document.forms[0].elements[n].value=p;Post('RETRIEVE;','');}";
+        private const string STYLE = "input[readonly],textarea[readonly]{background:#eee}tr.Pointer{font-weight:bold}table.Wxf tr[onclick]{cursor:pointer}";
         private WebPanels _Panels = new WebPanels();
         private WebLookup _Lookup;
         private XForm _Form = new XForm();
@@ -57,7 +58,7 @@ namespace Ixlelin.Framework.UI
             objCaptions.DbName = DbName;
             objCaptions.LoadCaption();
             string objTitle = HttpUtility.HtmlEncode(objCaptions.Caption(UID_CODE, "lbl_" + UID_CODE));
-            objTextWriter.Write("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>" + objTitle + "</title><script>" + SCRIPT + "</script></head><body>");
+            objTextWriter.Write("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>" + objTitle + "</title><style>" + STYLE + "</style><script>" + SCRIPT + "</script></head><body>");
             objTextWriter.Write("<h1>" + objTitle + "</h1><form method=\"post\" action=\"" + AComponent.E(_Action) + "\">");
             foreach (string objName in WindowsStatus.Names)
             {
