@@ -138,9 +138,17 @@ _UID02802BV.ZZVIEW_STAGEU_CODE = _UID02802BV.ZZEventStage;
         }
         public override void OnDefault()
         {
+            // New, pressed in VIEW, starts from an empty line of the header's quotation; RefreshData,
+            // posted in ADDNEW or UPDATE, keeps what the user typed.
+            UID02802BE _UID02802BE = _UID02802BV.Entity;
+            if (ZZVIEW_STATUS_CODE != "ADDNEW" && ZZVIEW_STATUS_CODE != "UPDATE")
+            {
+                _UID02802BE = new UID02802BE();
+                _UID02802BE.VQT_NO = _UID02802BV.ZZPanels["UID02802A", "XVQT_NO"];
+            }
             // Commits and updates the view only when Default returns no exceptions; otherwise the
             // entity on screen stays as it was.
-            UID02802BE _UID02802BE_RESULT = _UID02802BM.Default(_UID02802BV.Entity);
+            UID02802BE _UID02802BE_RESULT = _UID02802BM.Default(_UID02802BE);
             if (_UID02802BE_RESULT.Exceptions.Count == 0)
             {                
                 Trans.Commit();

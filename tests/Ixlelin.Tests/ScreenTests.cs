@@ -55,9 +55,14 @@ namespace Ixlelin.Tests
         public void AddsANewLine()
         {
             Db.Fresh(Db.Site + Db.Lines + "INSERT INTO ZZDEFAULT VALUES ('UID02802B', 'VQT_DT_RMKS', 'by mail');");
-            string objNew = Db.Page("ZZEventArgs", "DEFAULT", "ZZEventStatus", "ADDNEW", "Txt_VQTDTLM_VQT_NO", "Q0001");
+            string objNew = Db.Page("ZZEventArgs", "DEFAULT", "ZZEventStatus", "ADDNEW", "ZZVIEW_STATUS_CODE", "VIEW", "Txt_VQTDTLM_VQT_NO", "Q0001",
+                "Txt_VQTDTLM_VQT_DT", "Q00010001", "Txt_VQTDTLM_SERIAL_NO", "1", "Txt_VQTDTLM_ITEM_NO", "I1", "Txt_VQTDTLM_VEN_ITEM_NO", "AX-1",
+                "Txt_VQTDTLM_VQT_QTY", "5", "Txt_VQTDTLM_PRIM_VQT", "True", "Txt_VQTDTLM_VQT_DT_RMKS", "carton");
             Assert.Equal("ADDNEW", Value(objNew, "ZZVIEW_STATUS_CODE"));
             Assert.Contains("by mail</textarea>", objNew);
+            Assert.Equal("Q0001|V1|USD||0|||0", string.Join("|", Value(objNew, "Txt_VQTDTLM_VQT_NO"), Value(objNew, "Txt_VARIABLE_VEN_CODE"), Value(objNew, "Txt_VARIABLE_CCY_CODE"),
+                Value(objNew, "Txt_VQTDTLM_VQT_DT"), Value(objNew, "Txt_VQTDTLM_SERIAL_NO"), Value(objNew, "Txt_VQTDTLM_ITEM_NO"), Value(objNew, "Txt_VQTDTLM_VEN_ITEM_NO"), Value(objNew, "Txt_VQTDTLM_VQT_QTY")));
+            Assert.DoesNotContain("checked", objNew);
             Assert.Matches("name=\"Txt_VQTDTLM_ITEM_NO\" id=\"Txt_VQTDTLM_ITEM_NO\" onblur=\"RefreshData", objNew);
             Assert.Contains("name=\"Btn_SAVE_ADDNEW\"", objNew);
 
