@@ -915,6 +915,8 @@ namespace Ixlelin.UserPanel
 			objRetrieveEntity = new CriteriaRetrieve(typeof(Ixlelin.Entity.VQTDTLMEntity));
 			objCondition = objRetrieveEntity.NewCondition();
 			objCondition.Equals("VQT_DT",_Entity.VQT_DT);
+			_DataPermission.TABLE_NAME = "VQTDTLM";
+			_DataPermission.DataAccessRight();
 			_DataPermission.UpdateCondition(objCondition);
 			EntityObject objEntity = Trans.RetrieveEntity(objRetrieveEntity);
 			if(objEntity!=null)
