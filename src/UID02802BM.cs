@@ -394,7 +394,7 @@ namespace Ixlelin.UserPanel
 		    
 		    QueryRows qRows = new QueryRows(Trans);
 		    qRows.CommandText = oZZQLite.SQLStatement;
-		    qRows.Top = 10;
+		    qRows.Top = objEventArgs.Top + 1;
 		    qRows.Open();
 		    
 		    Wxf objWxf = new Wxf();

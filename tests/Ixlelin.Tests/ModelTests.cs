@@ -213,7 +213,7 @@ INSERT INTO ZZDATAPERM (TABLE_NAME, LOGON_ID, SECURITY_CODE1, SECURITY_RIGHT) VA
             Assert.Equal(2, Run(m => m.Search(objArgs, new UID02802BE())).Wxf.Rows.Count);
             for (int i = 4; i <= 14; i++) Db.Exec("INSERT INTO VQTDTLM (VQT_DT, VQT_NO) VALUES ('Q000100" + i.ToString("00") + "', 'Q0001')");
             objArgs.Top = 30;
-            Assert.Equal(10, Run(m => m.Search(objArgs, new UID02802BE())).Wxf.Rows.Count);
+            Assert.Equal(14, Run(m => m.Search(objArgs, new UID02802BE())).Wxf.Rows.Count);
         }
 
         [Fact]
