@@ -113,6 +113,7 @@ INSERT INTO ZZCAPTION (UID_CODE, LABEL_ID, CAPTION) VALUES
     ('UID02802B', 'NotAddnewRight', 'no right to add'),
     ('UID02802B', 'NotUpdateRight', 'no right to change'),
     ('UID02802B', 'NotDeleteRight', 'no right to delete'),
+    ('UID02802B', 'SystemError', 'could not be done (see the server log)'),
     ('UID02802B', 'lbl_BTN_FIRST', 'First'),
     ('UID02802B', 'lbl_BTN_PREV', 'Previous'),
     ('UID02802B', 'lbl_BTN_NEXT', 'Next'),

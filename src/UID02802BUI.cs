@@ -253,8 +253,8 @@ _UID02802BV.ZZVIEW_STAGEU_CODE = _UID02802BV.ZZEventStage;
             }
             catch (LogisticException Ex)
             {
-                // Business errors are shown to the user; any other exception is only logged, so
-                // the screen gets no message for it.
+                // Business errors are shown to the user; any other exception is logged and shown
+                // as SystemError.
                 _UID02802BV.Exceptions.Add(Ex);
 				ZZTrace.Error(ZFILE_NAME,Ex);
                 // A failed rollback is logged and swallowed so that finally still closes the
@@ -264,9 +264,10 @@ _UID02802BV.ZZVIEW_STAGEU_CODE = _UID02802BV.ZZEventStage;
             }
             catch (Exception Ex)
             {
+                _UID02802BV.Exceptions.Add(new LogisticException("UID02802B", "SystemError", ""));
 				ZZTrace.Error(ZFILE_NAME,Ex);
                 try{ Trans.RollBack();}
-                catch(Exception){}
+                catch(Exception Exy){ZZTrace.Error(ZFILE_NAME, Exy);}
             }
             finally
             {
