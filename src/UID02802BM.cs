@@ -590,7 +590,7 @@ namespace Ixlelin.UserPanel
                 return _Entity;
             }
 			
-			Ixlelin.Entity.VQTDTLMEntity objEntity = (Ixlelin.Entity.VQTDTLMEntity)objFormContainer[0];
+			Ixlelin.Entity.VQTDTLMEntity objEntity = objFormContainer[0];
 			ZZTrace.IXLELIN_DEBUG_LOG = true;
 
              _Entity.VQT_NO = objEntity.VQT_NO;

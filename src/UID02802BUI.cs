@@ -283,7 +283,6 @@ _UID02802BV.ZZVIEW_STAGEU_CODE = _UID02802BV.ZZEventStage;
         {
             _UID02802BV.OnInit(objHttpContext);
             DbName = _UID02802BV.DbName;
-            DbName = _UID02802BV.DbName;
             ZZEventArgs = _UID02802BV.ZZEventArgs;
             ZZVIEW_STATUS_CODE = _UID02802BV.ZZVIEW_STATUS_CODE;
             _UID02802BM.ZZLOGON_ID = _UID02802BV.ZZLOGON_ID;

@@ -124,9 +124,9 @@ namespace Ixlelin.UserPanel
 			// value leaves the box value in place. On postbacks the box value always wins.
 			if (_STATUS_DATA["IsPostBack"] == "")
 			{
-				if (ZZGeneral.XRequest("lnk_VQTDTLM_VQT_DT").ToString() != "")
+				if (ZZGeneral.XRequest("lnk_VQTDTLM_VQT_DT") != "")
 				{
-					_UID02802BEntity.VQT_DT = ZZGeneral.XRequest("lnk_VQTDTLM_VQT_DT").ToString();
+					_UID02802BEntity.VQT_DT = ZZGeneral.XRequest("lnk_VQTDTLM_VQT_DT");
 				}
 			}
 			// Each numeric box is read through _Convert, so the entity gets whatever that
