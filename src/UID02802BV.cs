@@ -910,8 +910,6 @@ namespace Ixlelin.UserPanel
 			objVQTDTLM_XUID_CODE.Text = UID_CODE;
 			oXForm.AuthObject(objVQTDTLM_XUID_CODE);
 
-			_Captions.Caption(UID_CODE, "lbl_XUID_CODE");
-
 			// Dependency rules are processed only after every fixed and custom control is on the
 			// form, so that the rules can refer to any of them.
 			objXDepend.Process();
