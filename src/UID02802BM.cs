@@ -65,7 +65,6 @@ namespace Ixlelin.UserPanel
             {
                 _Entity.Exceptions.Add(new LogisticException("VQT_UNIT_PRICE", "DataMiss", ""));
             }
-/* BEGIN Verity #1 - title:Referen Code   table:VQTDTL */
             if (!Util.IsNullOrEmpty(_Entity.VQT_NO))
             {
                 objRetrieveEntity = new CriteriaRetrieve(typeof(Ixlelin.Entity.VQTHDTMEntity));
@@ -93,7 +92,6 @@ namespace Ixlelin.UserPanel
                 }
             }
 			
-/* BEGIN Verity #2 - title:Referen Code   table:VQTDTL */
             if (!Util.IsNullOrEmpty(_Entity.VEN_CODE))
             {
                 objRetrieveEntity = new CriteriaRetrieve(typeof(Ixlelin.Entity.VENRTBMEntity));
@@ -120,7 +118,6 @@ namespace Ixlelin.UserPanel
                     }
                 }
             }
-/* BEGIN Verity #3 - title:Referen Code   table:VQTDTL */
             if (!Util.IsNullOrEmpty(_Entity.ITEM_NO))
             {
                 objRetrieveEntity = new CriteriaRetrieve(typeof(Ixlelin.Entity.PARTBLMEntity));
@@ -147,7 +144,6 @@ namespace Ixlelin.UserPanel
                     }
                 }
             }
-/* BEGIN Verity #4 - title:Referen Code   table:VQTDTL */
             if (!Util.IsNullOrEmpty(_Entity.ITEM_NO))
             {
                 objRetrieveEntity = new CriteriaRetrieve(typeof(Ixlelin.Entity.PARTBLMEntity));
@@ -174,7 +170,6 @@ namespace Ixlelin.UserPanel
                     }
                 }
             }
-/* BEGIN Verity #5 - title:Referen Code   table:VQTDTL */
             if (!Util.IsNullOrEmpty(_Entity.UOM_CODE))
             {
                 objRetrieveEntity = new CriteriaRetrieve(typeof(Ixlelin.Entity.UOMTBLMEntity));
@@ -201,7 +196,6 @@ namespace Ixlelin.UserPanel
                     }
                 }
             }
-/* BEGIN Verity #6 - title:Referen Code   table:VQTDTL */
             if (!Util.IsNullOrEmpty(_Entity.UOM_VQT))
             {
                 objRetrieveEntity = new CriteriaRetrieve(typeof(Ixlelin.Entity.UOMTBLMEntity));
